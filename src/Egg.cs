@@ -1,0 +1,37 @@
+using UnityEngine;
+
+public class Egg : MonoBehaviour
+{
+	public static bool refest;
+
+	public long money;
+	bool flyup;
+	void Start ()
+	{
+		Invoke ("callup", 0.2f);
+		Destroy (gameObject, 1f);
+		GetComponentInChildren<MeshRenderer> ().sortingLayerName = "Money";
+		GetComponentInChildren<TextMesh> ().text = Parse.Tostring(money);
+	}
+	void callup(){
+		flyup = true;
+
+	}
+	void OnDestroy(){
+		if (this.gameObject.name == "Diamond(Clone)") {
+			GameController.gamecl.gem +=(int)money;
+			refest = true;
+		} else {
+			GameController.gamecl.coin +=money;
+			refest = true;
+		}
+		
+	}
+	// Update is called once per frame
+	void Update ()
+	{
+		if (flyup) {
+			transform.position += Vector3.up * Time.deltaTime*3;
+		}
+	}
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// Explicit values start at 1, so the enum default 0 matches no member.
+/// </summary>
+public enum GADBannerSize {
+	BANNER = 1,
+	SMART_BANNER = 2,
+	FULL_BANNER = 3,
+	LEADERBOARD = 4,
+	MEDIUM_RECTANGLE = 5
+}

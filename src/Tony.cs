@@ -1,0 +1,25 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Every member is empty, so this component has no runtime effect as shown.
+/// </summary>
+public class Tony : MonoBehaviour
+{
+    public Tony()
+    {
+        return;
+    }
+
+    private void Start()
+    {
+    }
+
+    private void Update()
+    {
+    }
+
+    public void active()
+    {
+    }
+}
