@@ -153,7 +153,7 @@ public class GameController : MonoBehaviour
 		while (true) {
 			if (!isTutorialmode) {
 				wolfwarning.Play ();
-				Instantiate (this.BonusPet [0], new Vector2 (UnityEngine.Random.Range (-2.5f, 2.5f), UnityEngine.Random.Range (-0.5f, 3.5f)), Quaternion.identity);
+				Instantiate (this.BonusPet [UnityEngine.Random.Range (0, this.BonusPet.Length)], new Vector2 (UnityEngine.Random.Range (-2.5f, 2.5f), UnityEngine.Random.Range (-0.5f, 3.5f)), Quaternion.identity);
 			}
 			yield return new WaitForSeconds (180);
 		}
