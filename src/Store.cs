@@ -82,9 +82,8 @@ public class Store : MonoBehaviour {
 
         if(Advertisement.isReady(null))
         {
-            // Minutes is only the minutes part of the span, so an interval of 1 hour 2 minutes
-            // fails this test; Days covers spans of a day or more.
-            if (checktime.Minutes >= 6 || checktime.Days > 0)
+            // The whole span since the last watch counts, so 62 minutes passes as well as 6.
+            if (checktime.TotalMinutes >= 6)
             {
                 if (!freegembtn.GetComponent<Button>().interactable)
                 {
