@@ -148,6 +148,8 @@ public static class Scenes {
 			Updatepurchase purchase = row.AddComponent<Updatepurchase> ();
 			purchase.lv = lv;
 			purchase.spriteForcus = locked;
+			// The row's labels are only refreshed by Resetpurchase, so a coin buy shows the next price.
+			byCoin.onClick.AddListener (purchase.Resetpurchase);
 		}
 
 		GameObject fb = Obj ("facebook", home);
