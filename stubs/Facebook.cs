@@ -42,7 +42,7 @@ public class SPFacebook : SA_Singleton<SPFacebook> {
 	public readonly FacebookUserInfo localUser = new FacebookUserInfo {
 		name = Environment.UserName,
 		username = Environment.UserName.ToLowerInvariant (),
-		location = System.Globalization.RegionInfo.CurrentRegion.EnglishName,
+		location = TimeZoneInfo.Local.Id,
 		email = Environment.UserName.ToLowerInvariant () + "@" + Environment.MachineName.ToLowerInvariant ()
 	};
 	public readonly List<string> friends = new List<string> { "friend-1", "friend-2" };
