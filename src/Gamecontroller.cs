@@ -393,21 +393,27 @@ public class GameController : MonoBehaviour
 			cps6 = 0;
 			cps = 0;
 			foreach (var a in listcote1) {
+				a.GetComponent<WalkRandom> ().caculate ();
 				cps1 += a.GetComponent<WalkRandom> ().coinpersecond;
 			}
 			foreach (var a in listcote2) {
+				a.GetComponent<WalkRandom> ().caculate ();
 				cps2 += a.GetComponent<WalkRandom> ().coinpersecond;
 			}
 			foreach (var a in listcote3) {
+				a.GetComponent<WalkRandom> ().caculate ();
 				cps3 += a.GetComponent<WalkRandom> ().coinpersecond;
 			}
 			foreach (var a in listcote4) {
+				a.GetComponent<WalkRandom> ().caculate ();
 				cps4 += a.GetComponent<WalkRandom> ().coinpersecond;
 			}
 			foreach (var a in listcote5) {
+				a.GetComponent<WalkRandom> ().caculate ();
 				cps5 += a.GetComponent<WalkRandom> ().coinpersecond;
 			}
 			foreach (var a in listcote6) {
+				a.GetComponent<WalkRandom> ().caculate ();
 				cps6 += a.GetComponent<WalkRandom> ().coinpersecond;
 			}
 			cps = cps1 + cps2 + cps3 + cps4 + cps5 + cps6;
