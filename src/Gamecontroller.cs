@@ -442,7 +442,7 @@ public class GameController : MonoBehaviour
 			}
 
 			// The else-if chain flags only the highest cps threshold reached each tick.
-			if (cps >= 100000000000f) {
+			if (cps >= 1000000000000f) {
 				gamecentercontroller.callunlock1t = true;
 			} else if (cps >= 1000000000) {
 				gamecentercontroller.callunlock1b = true;

@@ -36,12 +36,18 @@ public class RewardTests {
 
 	[Fact]
 	public void ACpsAbove1KIsReportedAndItsRowMovesOnToTheNextTier () {
-		using Game game = new Game ().Returning (("sheep11", 1), ("maxlv", 11)).Load ().Do ("wait 3", "click showachie", "wait 0.1");
-		Assert.Contains ("ACHIEVEMENT_ID_1K", GooglePlayManager.instance.reports);
-		game.Do ("click claim4");
-		Assert.Equal (35, gc.gem);
-		Assert.Equal ("1M CPS", Text ("stage4"));
-		Assert.False (On ("claim4"));
+		using (Game game = new Game ().Returning (("sheep11", 1), ("maxlv", 11)).Load ().Do ("wait 3", "click showachie", "wait 0.1")) {
+			Assert.Contains ("ACHIEVEMENT_ID_1K", GooglePlayManager.instance.reports);
+			game.Do ("click claim4");
+			Assert.Equal (35, gc.gem);
+			Assert.Equal ("1M CPS", Text ("stage4"));
+			Assert.False (On ("claim4"));
+		}
+		// A level-38 sheep earns 2^37, about 1.4e11 a second: 1B, not yet 1T.
+		using (new Game ().Returning (("sheep38", 1), ("maxlv", 38)).Load ().Do ("wait 3")) {
+			Assert.Contains ("ACHIEVEMENT_ID_1B", GooglePlayManager.instance.reports);
+			Assert.DoesNotContain ("ACHIEVEMENT_ID_1T", GooglePlayManager.instance.reports);
+		}
 	}
 
 	[Fact]
