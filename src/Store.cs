@@ -62,7 +62,7 @@ public class Store : MonoBehaviour {
 
     /// <summary>
     /// The free gem button turns back on once an ad is ready and at least six minutes have passed
-    /// since the last watch.
+    /// since the last watch, and is off while a stored watch is younger, after a restart too.
     /// </summary>
     void Update()
     {
@@ -74,10 +74,14 @@ public class Store : MonoBehaviour {
             //convert back to DateTime
             dayvalue = System.DateTime.FromBinary(tempoforsomevalue);
             checktime = currentime.Subtract(dayvalue);
+            if (checktime.TotalMinutes < 6)
+            {
+                freegembtn.GetComponent<Button>().interactable = false;
+            }
         }
 
         // Without a stored timestamp both times are default values, so the difference is zero and
-        // the button stays off.
+        // the button is left as the scene has it.
         checktime = currentime.Subtract(dayvalue); 
 
         if(Advertisement.isReady(null))

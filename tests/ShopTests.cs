@@ -85,10 +85,12 @@ public class ShopTests {
 	[InlineData (5, false)]
 	[InlineData (6, true)]
 	[InlineData (62, true)]
-	public void TheFreeGemButtonComesBackSixMinutesAfterTheLastWatch (int minutes, bool on) {
+	public void TheFreeGemButtonComesBackSixMinutesAfterTheLastWatchEvenAcrossARestart (int minutes, bool on) {
 		using Game game = new Game ().Returning ().Load ().Do ("wait 5.1", "click gostore", "click freegem");
 		PlayerPrefs.SetString ("checkpointEarGemday", DateTime.Now.AddMinutes (-minutes).ToBinary ().ToString ());
 		game.Do ("wait 0.1");
+		Assert.Equal (on, On ("freegem"));
+		game.Restart ().Do ("wait 5.1", "click gostore", "wait 0.1");
 		Assert.Equal (on, On ("freegem"));
 	}
 }
