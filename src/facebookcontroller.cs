@@ -81,7 +81,7 @@ public class facebookcontroller : MonoBehaviour {
             Debug.Log("ReuqetsId: " + result.ReuqestId);
             foreach (string s in result.Recipients) {
                 Debug.Log(s);
-                GameController.gamecl.gem += result.Recipients.Count;
+                GameController.gamecl.gem += 1;
                 gamecentercontroller.gemvalue = result.Recipients.Count;
                 gamecentercontroller.calleff = true;
                 for (int i = 0; i < result.Recipients.Count; i++) {
