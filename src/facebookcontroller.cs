@@ -92,7 +92,7 @@ public class facebookcontroller : MonoBehaviour {
                     for (int j = pagecorrent; j < range; j++) {
                         string keyfb = "a" + j.ToString();
                         Debug.Log(keyfb);
-                        PlayerPrefs.SetString(keyfb, s);
+                        PlayerPrefs.SetString(keyfb, result.Recipients[j - pagecorrent]);
                     }
                 }
             }

@@ -39,8 +39,8 @@ public class ServiceTests {
 	public void AnInviteStoresItsRecipientsAndPaysGemsButAFailedOneChangesNothing () {
 		using Game game = new Game ().Returning ().Load ().Do ("wait 0.1", "click fbconnect", "click fbinvite", "wait 0.1");
 		Assert.Equal (10 + 5 + 2, gc.gem);
-		Assert.Contains (PlayerPrefs.GetString ("a0"), SPFacebook.instance.friends);
-		Assert.Contains (PlayerPrefs.GetString ("a1"), SPFacebook.instance.friends);
+		Assert.Equal ("friend-1", PlayerPrefs.GetString ("a0"));
+		Assert.Equal ("friend-2", PlayerPrefs.GetString ("a1"));
 		Assert.Equal (2, PlayerPrefs.GetInt ("listrange"));
 		SPFacebook.instance.friends.Clear ();
 		game.Do ("click fbinvite", "wait 0.1");
