@@ -14,6 +14,8 @@ public class Barn : MonoBehaviour {
 
 	private Vector3 visible1,visible2;
 
+	private string label;
+
 	private int lvbarn;
 
 	// Use this for initialization
@@ -31,6 +33,8 @@ public class Barn : MonoBehaviour {
 		visible1=transform.GetChild(4).transform.position;
 
 		visible2=transform.GetChild(3).transform.position;
+
+		label=transform.GetChild(3).GetComponent<Text>().text;
 	}
 	
 	// Update is called once per frame
@@ -55,10 +59,11 @@ public class Barn : MonoBehaviour {
 			}
 			else
 			{
-				// Restores the saved positions, undoing the max-level offsets.
+				// Restores the saved positions and the label's text, undoing the max-level changes.
 				transform.GetChild(4).transform.position=visible1;
 
 				transform.GetChild(3).transform.position=visible2;
+				transform.GetChild(3).GetComponent<Text>().text=label;
 
 				// For example, 5 gems against a price of 8 leaves the button disabled.
 				if(GameController.gamecl.gem<GameController.gamecl.gembarn[GameController.gamecl.barncote1])
@@ -93,6 +98,7 @@ public class Barn : MonoBehaviour {
 				transform.GetChild(4).transform.position=visible1;
 
 				transform.GetChild(3).transform.position=visible2;
+				transform.GetChild(3).GetComponent<Text>().text=label;
 
 				if(GameController.gamecl.gem<GameController.gamecl.gembarn[GameController.gamecl.barncote2])
 				{
@@ -123,6 +129,7 @@ public class Barn : MonoBehaviour {
 				transform.GetChild(4).transform.position=visible1;
 
 				transform.GetChild(3).transform.position=visible2;
+				transform.GetChild(3).GetComponent<Text>().text=label;
 
 				if(GameController.gamecl.gem<GameController.gamecl.gembarn[GameController.gamecl.barncote3])
 				{
@@ -153,6 +160,7 @@ public class Barn : MonoBehaviour {
 				transform.GetChild(4).transform.position=visible1;
 
 				transform.GetChild(3).transform.position=visible2;
+				transform.GetChild(3).GetComponent<Text>().text=label;
 
 				if(GameController.gamecl.gem<GameController.gamecl.gembarn[GameController.gamecl.barncote4])
 				{
@@ -183,6 +191,7 @@ public class Barn : MonoBehaviour {
 				transform.GetChild(4).transform.position=visible1;
 
 				transform.GetChild(3).transform.position=visible2;
+				transform.GetChild(3).GetComponent<Text>().text=label;
 
 				if(GameController.gamecl.gem<GameController.gamecl.gembarn[GameController.gamecl.barncote5])
 				{
@@ -214,6 +223,7 @@ public class Barn : MonoBehaviour {
 				transform.GetChild(4).transform.position=visible1;
 
 				transform.GetChild(3).transform.position=visible2;
+				transform.GetChild(3).GetComponent<Text>().text=label;
 
 				if(GameController.gamecl.gem<GameController.gamecl.gembarn[GameController.gamecl.barncote6])
 				{
