@@ -432,7 +432,7 @@ public class UIcontroller : MonoBehaviour
         GameController.gamecl.callclick_sound();
         if (!isProcessing)
         {
-            ShareScreenshot();
+            FindObjectsOfType<screenshot>()[0].ButtonShare();
         }
     }
 }

@@ -99,9 +99,11 @@ public class ServiceTests {
 		Assert.False (uic.rating.activeSelf);
 	}
 
-	[Fact]
-	public void TheShareButtonIsOffWhileTheScreenIsCaptured () {
-		using Game game = new Game ().Returning ().Load ().Do ("wait 0.1", "click share");
+	[Theory]
+	[InlineData ("click share")]
+	[InlineData ("click gosetting", "click sharefb")]
+	public void TheShareButtonIsOffWhileTheScreenIsCaptured (params string[] clicks) {
+		using Game game = new Game ().Returning ().Load ().Do ("wait 0.1").Do (clicks);
 		Assert.False (On ("share"));
 		game.Do ("wait 0.02");
 		Assert.True (On ("share"));
