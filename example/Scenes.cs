@@ -117,6 +117,7 @@ public static class Scenes {
 		share.onClick.AddListener (shot.ButtonShare);
 		ui.leftButton = Btn ("left", home, ui.clickLeftButton).gameObject;
 		ui.rightButton = Btn ("right", home, ui.clickRightButton).gameObject;
+		ui.rightButton.SetActive (false);
 		ui.uicote1 = Obj ("uicote1", home);
 		ui.uicote2 = Obj ("uicote2", home);
 		ui.uicote3 = Obj ("uicote3", home);
