@@ -259,7 +259,7 @@ public static class Scenes {
 		MoreGame (more, "ninjajump", game => game.ninjaJump);
 		MoreGame (more, "deadslash", game => game.DeadSlash);
 		MoreGame (more, "tomcat", game => game.TomCat);
-		MoreGame (more, "sheepevo", game => game.SheepEvo);
+		MoreGame (more, "owngame", game => game.SheepEvo);
 
 		GameObject achievements = center.achie_obj = Obj ("achievements", canvas, false);
 		for (int id = 1; id <= 6; id++) Achievement (achievements, id);
@@ -331,7 +331,7 @@ public static class Scenes {
 		return panel;
 	}
 
-	/// <summary>A more-game button carries its own moregame, which the "Sheep" one removes.</summary>
+	/// <summary>A more-game button carries its own moregame, which the game's own one removes.</summary>
 	static void MoreGame (GameObject parent, string name, System.Func<moregame, UnityAction> link) {
 		Button button = Btn (name, parent, null);
 		button.onClick.AddListener (link (button.gameObject.AddComponent<moregame> ()));

@@ -80,8 +80,8 @@ public class ServiceTests {
 		game.Do ("click cancelquit", "click gosetting");
 		Assert.False (uic.quitgame.activeSelf);
 		Assert.Contains ("OpenURL https://twitter.com/", Output (() => game.Do ("click twitter")));
-		game.Do ("click sheepevo", "wait 0.1");
-		Assert.Null (GameObject.Find ("sheepevo"));
+		game.Do ("click owngame", "wait 0.1");
+		Assert.Null (GameObject.Find ("owngame"));
 		Assert.NotNull (GameObject.Find ("tomcat"));
 		game.Do ("click quit", "click exit");
 		Assert.True (Engine.quit);
