@@ -67,13 +67,14 @@ public static class Host {
 		return GameObject.Find (name) ?? GameObject.Find (name + "(Clone)");
 	}
 
-	/// <summary>Presses the object where it stands, drags it to a world point when one is given, and lets go.</summary>
 	static void Mouse (string name, Vector3? to) {
 		GameObject go = Find (name);
-		if (go == null) {
-			Console.WriteLine ("no " + name);
-			return;
-		}
+		if (go == null) Console.WriteLine ("no " + name);
+		else Mouse (go, to);
+	}
+
+	/// <summary>Presses the object where it stands, drags it to a world point when one is given, and lets go.</summary>
+	public static void Mouse (GameObject go, Vector3? to) {
 		Input.mousePosition = go.transform.position;
 		go.SendMessage ("OnMouseDown");
 		if (to.HasValue) {

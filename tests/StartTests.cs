@@ -51,7 +51,8 @@ public class StartTests {
 		game.Do ("click buycoin1", "wait 1");
 		GameObject bought = gc.listcote1 [1];
 		Assert.Equal (new Vector3 (-2, 2, 0), bought.transform.position);
-		game.Do ("drag pet1 0 0", "wait 1");
+		Host.Mouse (bought, new Vector3 (2, -1, 0));
+		game.Do ("wait 1");
 		Assert.Equal (new Vector3 (-2, 2, 0), bought.transform.position);
 		game.DragOnto ("pet1", bought).Do ("wait 1");
 		Assert.Single (Sheep (gc.listcote1, 2));
