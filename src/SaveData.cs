@@ -187,9 +187,8 @@ public class SaveData : MonoBehaviour {
             return;
         }
 
-        // Coins are kept as their integer square root so a long balance fits an int key; the
-        // truncation loses up to about twice the root, for example 1234 saves as 35.
-        PlayerPrefs.SetInt("coin", (int)Mathf.Sqrt(GameController.gamecl.coin));
+        // Coins are kept as a string, since a long balance doesn't fit an int key.
+        PlayerPrefs.SetString("coin", GameController.gamecl.coin.ToString());
         PlayerPrefs.SetInt("gem", GameController.gamecl.gem);
         PlayerPrefs.SetInt("barn1", GameController.gamecl.barncote1);
         PlayerPrefs.SetInt("barn2", GameController.gamecl.barncote2);
@@ -251,15 +250,13 @@ public class SaveData : MonoBehaviour {
     }
 
     public void Loaddata() {
-        // A first run writes 100 to the key but sets the live balance to 200000, so the key value
+        // A first run writes 10000 to the key but sets the live balance to 200000, so the key value
         // only matters if the game exits before the first save.
         if (!PlayerPrefs.HasKey("coin")) {
-            PlayerPrefs.SetInt("coin", 100);
+            PlayerPrefs.SetString("coin", "10000");
             GameController.gamecl.coin = 200000;
         } else {
-            // The stored value is the square root written by Savedata, so squaring restores it
-            // with rounding loss: 1234 coins saves as 35 and loads back as 1225.
-            GameController.gamecl.coin = (long)Mathf.Pow(PlayerPrefs.GetInt("coin"), 2);
+            GameController.gamecl.coin = long.Parse(PlayerPrefs.GetString("coin"));
         }
 
         GameController.gamecl.gem = PlayerPrefs.GetInt("gem");

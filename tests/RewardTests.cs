@@ -59,9 +59,9 @@ public class RewardTests {
 	[Fact]
 	public void QuittingSavesAndTheNextStartRecreatesTheSheep () {
 		using Game game = new Game ().Returning (("sheep3", 2), ("sheep7", 1), ("maxlv", 7), ("gem", 12)).Load ().Do ("wait 0.5", "click buycoin1");
-		long root = (long)Math.Sqrt (gc.coin);
+		long coins = gc.coin;
 		game.Restart ().Do ("wait 0.5");
-		Assert.Equal (root * root + 64, gc.coin);
+		Assert.Equal (coins + 64, gc.coin);
 		Assert.Equal (12, gc.gem);
 		Assert.Equal (7, gc.maxlevel);
 		Assert.Equal (1, gc.purchase [0]);
