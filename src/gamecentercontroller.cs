@@ -125,10 +125,9 @@ public class gamecentercontroller : MonoBehaviour {
 		SA_Singleton<GooglePlayManager>.instance.addEventListener("achievements_loaded", OnAchievmnetsLoadedInfoListner);
 	}
 	IEnumerator CheckAchie () {
-		// Runs only while on a local network connection. If the device is not on one at Start, or
-		// the connection changes, the loop ends and nothing restarts it.
-		while (Application.internetReachability == NetworkReachability.ReachableViaLocalAreaNetwork) {
-
+		// Runs all session; a pass reports only while the device has a network connection.
+		while (true) {
+			if (Application.internetReachability != NetworkReachability.NotReachable) {
 				// Flags are raised only at these exact levels. A raised flag stays set until its
 				// branch reports it.
 				int lv = GameController.gamecl.maxlevel;
@@ -197,6 +196,7 @@ public class gamecentercontroller : MonoBehaviour {
 					PlayerPrefs.SetInt ("callunlockgrek", 0);
 					SA_Singleton<GooglePlayManager>.instance.reportAchievementById ("ACHIEVEMENT_ID_FRIEND2");
 				}
+			}
 				yield return new WaitForSeconds (1f);
 
 

@@ -192,9 +192,8 @@ namespace UnityEngine {
 			get { return false; }
 		}
 
-		public static NetworkReachability internetReachability {
-			get { return NetworkReachability.ReachableViaLocalAreaNetwork; }
-		}
+		/// <summary>The device's network: a local network unless a test's own call sets another.</summary>
+		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 
 		public static void OpenURL (string url) {
 			Console.WriteLine ("OpenURL " + url);

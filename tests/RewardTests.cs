@@ -51,6 +51,17 @@ public class RewardTests {
 	}
 
 	[Fact]
+	public void AchievementsWaitWhileOfflineAndAreReportedOnMobileData () {
+		using Game game = new Game ().Returning (("maxlv", 4));
+		Application.internetReachability = NetworkReachability.NotReachable;
+		game.Load ().Do ("wait 3");
+		Assert.Empty (GooglePlayManager.instance.reports);
+		Application.internetReachability = NetworkReachability.ReachableViaCarrierDataNetwork;
+		game.Do ("wait 3");
+		Assert.Equal (new[] { "ACHIEVEMENT_ID_TUTORIAL", "ACHIEVEMENT_ID_LEVEL4" }, GooglePlayManager.instance.reports);
+	}
+
+	[Fact]
 	public void TheLeaderboardButtonSubmitsMaxLevel () {
 		using Game game = new Game ().Returning (("maxlv", 9)).Load ().Do ("wait 0.1", "click leaderboard");
 		Assert.Equal (9, GooglePlayManager.instance.scores ["LEADERBOARD_ID"]);
