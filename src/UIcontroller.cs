@@ -340,8 +340,8 @@ public class UIcontroller : MonoBehaviour
     public void newPet(int lv)
     {
         Congrate();
-        congrate.transform.GetChild(5).gameObject.GetComponent<Text>().text = "VIET NAM SHEEP";
-        congrate.transform.GetChild(6).gameObject.GetComponent<Text>().text = "Realease 5 coin/s";
+        congrate.transform.GetChild(5).gameObject.GetComponent<Text>().text = lv <= 5 ? "SHEEP LV " + lv : PlayerPrefs.GetString("country" + lv) + " SHEEP";
+        congrate.transform.GetChild(6).gameObject.GetComponent<Text>().text = "Realease " + (long)Mathf.Pow(2, lv) / 2 + " coin/s";
     }
 
     public void clickRightButton()
