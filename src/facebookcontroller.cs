@@ -191,14 +191,15 @@ public class facebookcontroller : MonoBehaviour {
     }
 
     /// <summary>
-    /// Runs until the profile image exists, then keeps refreshing the avatar and the text fields
-    /// from userInfo.
+    /// Runs until the profile image exists, then keeps refreshing the text fields from userInfo;
+    /// the avatar gets a new sprite only when the image changes.
     /// </summary>
     void FixedUpdate() {
         if(!IsAuntificated) {
             return;
         }
         if(IsUserInfoLoaded && SA_Singleton<SPFacebook>.instance.userInfo.GetProfileImage(FacebookProfileImageSize.square) != null) {
+            if (avatar.sprite == null || avatar.sprite.texture != SA_Singleton<SPFacebook>.instance.userInfo.GetProfileImage(FacebookProfileImageSize.square))
             avatar.sprite = Sprite.Create(SA_Singleton<SPFacebook>.instance.userInfo.GetProfileImage(FacebookProfileImageSize.square), new Rect(0, 0, SA_Singleton<SPFacebook>.instance.userInfo.GetProfileImage(FacebookProfileImageSize.square).width, 
                 SA_Singleton<SPFacebook>.instance.userInfo.GetProfileImage(FacebookProfileImageSize.square).height), new Vector2(0,0));                    
             Name.text = SA_Singleton<SPFacebook>.instance.userInfo.name + "  " + SA_Singleton<SPFacebook>.instance.userInfo.username;

@@ -30,7 +30,10 @@ public class ServiceTests {
 		Assert.Equal (user.name + "  " + user.username, Text ("fbname"));
 		Assert.Equal (user.location, Text ("fblocation"));
 		Assert.Equal (user.email, Text ("fbmail"));
-		Assert.NotNull (Find<Image> ("fbavatar").sprite.texture);
+		Sprite avatar = Find<Image> ("fbavatar").sprite;
+		Assert.NotNull (avatar.texture);
+		game.Do ("wait 0.1");
+		Assert.Same (avatar, Find<Image> ("fbavatar").sprite);
 		game.Do ("click fblogout", "click fbconnect");
 		Assert.Equal (15, gc.gem);
 	}
