@@ -48,7 +48,7 @@ public class Drag : MonoBehaviour
 				}
 		collisioncount = 1;
 		offset = gameObject.transform.position - Camera.main.ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, screenPoint.z));
-		eff = Instantiate (pressEff, offset, Quaternion.identity) as GameObject;
+		eff = Instantiate (pressEff, transform.position, Quaternion.identity) as GameObject;
 		eff.transform.parent = this.transform;
 
 	}
