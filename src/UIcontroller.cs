@@ -46,7 +46,7 @@ public class UIcontroller : MonoBehaviour
             return;
         }
         int purchase = GameController.gamecl.purchase[lv - 1];
-        if (GameController.gamecl.coin > Parse.Getvaluecoin(lv,purchase))
+        if (GameController.gamecl.coin >= Parse.Getvaluecoin(lv,purchase))
         {
             if (!GameController.isTutorialmode)
             {
