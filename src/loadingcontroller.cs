@@ -29,6 +29,10 @@ public class loadingcontroller : MonoBehaviour {
 		}
 	}
 
+	void OnDestroy() {
+		GooglePlayConnection.ActionConnectionResultReceived -= ActionConnectionResultReceived;
+	}
+
 	void timeout() {
 		istimeout = true;
 	}
