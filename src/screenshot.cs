@@ -27,6 +27,7 @@ public class screenshot : MonoBehaviour
 		Texture2D screenTexture = new Texture2D (Screen.width, Screen.height, TextureFormat.RGB24, true);
 		screenTexture.ReadPixels (new Rect (0, 0, Screen.width, Screen.height), 0, 0);
 		screenTexture.Apply ();
+		Destroy (screenTexture);
 
 		isProcessing = false;
 
