@@ -136,8 +136,8 @@ public class WalkRandom : MonoBehaviour
         }
 
         if (
-            (!isclickme && transform.position.x != gotopos.x)
-            || transform.position.y != gotopos.y
+            !isclickme && (transform.position.x != gotopos.x
+            || transform.position.y != gotopos.y)
             )
         {
             StartCoroutine(Walk());
