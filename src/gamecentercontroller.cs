@@ -124,6 +124,10 @@ public class gamecentercontroller : MonoBehaviour {
 		SA_Singleton<GooglePlayManager>.instance.addEventListener("achievement_updated", OnAchievementUpdated);
 		SA_Singleton<GooglePlayManager>.instance.addEventListener("achievements_loaded", OnAchievmnetsLoadedInfoListner);
 	}
+	void OnDestroy () {
+		SA_Singleton<GooglePlayManager>.instance.removeEventListener("achievement_updated", OnAchievementUpdated);
+		SA_Singleton<GooglePlayManager>.instance.removeEventListener("achievements_loaded", OnAchievmnetsLoadedInfoListner);
+	}
 	IEnumerator CheckAchie () {
 		// Runs all session; a pass reports only while the device has a network connection.
 		while (true) {
