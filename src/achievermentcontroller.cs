@@ -84,9 +84,11 @@ public class achievermentcontroller : MonoBehaviour {
 								}else{
 										button.interactable = false;	
 								}
+						}else{
+								button.interactable = false;
 						}
 
-						// With all four bar keys present no branch runs, and the label keeps the
+						// With all four bar keys present the button is off, and the label keeps the
 						// last stored reward.
 						item_txt.text = item2stagevalue.ToString();
 				} else if (gameObject.name == "item3") {
