@@ -1,6 +1,6 @@
 using Xunit;
 
-// JOBS.md 27: number labels and sheep prices.
+// Number labels and sheep prices.
 public class NumbersTests {
 	[Fact]
 	public void TostringPicksTheSuffixAndOneDecimal () {

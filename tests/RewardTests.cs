@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 using static Game;
 
-// JOBS.md 17-21: achievements, Google Play, saving, notifications, the wolf and the bonus pets.
+// Achievements, Google Play, saving, notifications, the wolf and the bonus pets.
 public class RewardTests {
 	[Fact]
 	public void AchievementRowsPayOnceTheirConditionHolds () {

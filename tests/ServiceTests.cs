@@ -6,7 +6,7 @@ using Xunit;
 using static Game;
 using Object = UnityEngine.Object;
 
-// JOBS.md 22-26: Facebook, settings, panels and links, the screenshot, the other pieces.
+// Facebook, settings, panels and links, the screenshot, the other pieces.
 public class ServiceTests {
 	static string Output (Action act) {
 		TextWriter console = Console.Out;

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static Game;
 
-// JOBS.md 14-16: items and helpers, in-app purchases, the free gem ad.
+// Items and helpers, in-app purchases, the free gem ad.
 public class ShopTests {
 	[Fact]
 	public void ItemsSpendGemsOrCoinsAndTheirRowsFollowTheirLevels () {

@@ -2,7 +2,7 @@ using Spine;
 using Spine.Unity;
 using Xunit;
 
-// JOBS.md 28, 29: Spine timelines and bone look-ups.
+// Spine timelines and bone look-ups.
 public class SpineTests {
 	static Skeleton Skeleton (float rotation, float scale) {
 		SkeletonData data = new SkeletonData ();

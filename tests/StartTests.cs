@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using Xunit;
 using static Game;
 
-// JOBS.md 1-3: the loading screen, the first run and the tutorial.
+// The loading screen, the first run and the tutorial.
 public class StartTests {
 	[Fact]
 	public void LoadingFillsSignsInAndOpensGamePlaySevenSecondsAfterSignIn () {
