@@ -162,22 +162,21 @@ public class Updateitem : MonoBehaviour
             // Sets the enable sprite on the first min(level, 5) images. childobject needs at least
             // that many entries. When the level is 0 or the key is missing, GetInt returns 0, so
             // nothing changes. Nothing here sets the disable sprite back.
-            int num = 0;
+            int lit = 0;
             while (true)
             {
-                if (num >= PlayerPrefs.GetInt("item2"))
+                if (lit >= PlayerPrefs.GetInt("item2"))
                 {
                     return;
                 }
-                if (num >= 5)
+                if (lit >= 5)
                 {
                     return;
                 }
                 // For example, level 1 shows "7s" and level 5 shows "3s".
-                int num2 = 8 - PlayerPrefs.GetInt("item2");
-                this.note.text = num2 + "s";
-                this.childobject[num].sprite = this.enable;
-                num++;
+                this.note.text = (8 - PlayerPrefs.GetInt("item2")) + "s";
+                this.childobject[lit].sprite = this.enable;
+                lit++;
             }
         }
         else if (this.item == 1)
@@ -212,8 +211,8 @@ public class Updateitem : MonoBehaviour
                 // value of 0 or less leaves the label empty.
                 if (PlayerPrefs.HasKey("item1house") && PlayerPrefs.GetInt("item1house") > 0)
                 {
-                    int num3 = PlayerPrefs.GetInt("item1house");
-                    this.transform.GetChild(6).GetComponent<Text>().text = string.Concat(new object[] { "Time: ", num3 / 3600, "h", num3 % 3600 / 60, "m", num3 % 60, "s" });
+                    int seconds = PlayerPrefs.GetInt("item1house");
+                    this.transform.GetChild(6).GetComponent<Text>().text = string.Concat(new object[] { "Time: ", seconds / 3600, "h", seconds % 3600 / 60, "m", seconds % 60, "s" });
                 }
             }
         }
