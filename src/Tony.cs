@@ -6,11 +6,6 @@ using UnityEngine.UI;
 /// </summary>
 public class Tony : MonoBehaviour
 {
-    public Tony()
-    {
-        return;
-    }
-
     private void Start()
     {
     }

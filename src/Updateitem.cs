@@ -33,11 +33,6 @@ public class Updateitem : MonoBehaviour
     /// </summary>
     public static bool isdisableme;
 
-    public Updateitem()
-    {
-        return;
-    }
-
     private void Awake()
     {
         // Awake runs before any Update, so the flag is in place before the first frame. It is set

@@ -5,10 +5,6 @@ using UnityEngine;
 /// </summary>
 public class moregame : MonoBehaviour {
 
-	public moregame ()
-	{
-	}
-
 	public void ninjaJump(){
 		Application.OpenURL ("https://play.google.com/store/apps/details?id=com.pellerex.spiderjump2");
 	}
