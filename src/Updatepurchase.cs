@@ -8,7 +8,7 @@ public class Updatepurchase : MonoBehaviour {
     public int lv, purchase;
     Image texture;
     public Sprite spriteForcus, spritecountry;
-    Text coinpersecoind, buycoin, buygem;
+    Text coinpersecond, buycoin, buygem;
     Button btcoin, btgem;
 	void Awake(){
 
@@ -19,12 +19,12 @@ public class Updatepurchase : MonoBehaviour {
 	/// </summary>
 	void Start ()
     {       
-        coinpersecoind = transform.GetChild(0).transform.GetChild(0).GetComponent<Text>() as Text;
-        buycoin = transform.GetChild(0).transform.GetChild(1).GetComponent<Text>() as Text;
-        buygem = transform.GetChild(1).transform.GetChild(0).GetComponent<Text>() as Text;
-        btcoin = transform.GetChild(0).GetComponent<Button>() as Button;
-        btgem = transform.GetChild(1).GetComponent<Button>() as Button;
-        texture = transform.GetChild(0).transform.GetChild(2).GetComponent<Image>() as Image;
+        coinpersecond = transform.GetChild(0).transform.GetChild(0).GetComponent<Text>();
+        buycoin = transform.GetChild(0).transform.GetChild(1).GetComponent<Text>();
+        buygem = transform.GetChild(1).transform.GetChild(0).GetComponent<Text>();
+        btcoin = transform.GetChild(0).GetComponent<Button>();
+        btgem = transform.GetChild(1).GetComponent<Button>();
+        texture = transform.GetChild(0).transform.GetChild(2).GetComponent<Image>();
         // Levels 1–5 use the first five textures. Higher levels look up the country name saved for
         // that level in savecountry, and its texture sits 5 slots further on.
         if (lv <= 5)
@@ -99,7 +99,7 @@ public class Updatepurchase : MonoBehaviour {
     void Resetdelaytime()
     {
         // The cps shown is 2^(lv-1), so level 4 shows 8 cps.
-        coinpersecoind.text = Parse.Tostring(Mathf.Pow(2, lv - 1)) + " cps";// cac nguyen thua so 2
+        coinpersecond.text = Parse.Tostring(Mathf.Pow(2, lv - 1)) + " cps";// cac nguyen thua so 2
         buycoin.text = Parse.Tostring(Parse.Getvaluecoin(lv, purchase));
         buygem.text = Parse.Tostring(lv);
         btcoin.interactable = false;
