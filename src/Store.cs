@@ -69,10 +69,8 @@ public class Store : MonoBehaviour {
         if (PlayerPrefs.HasKey("checkpointEarGemday"))
         {
             currentime = System.DateTime.Now;
-            long tempoforsomevalue = Convert.ToInt64(PlayerPrefs.GetString("checkpointEarGemday"));
-
             //convert back to DateTime
-            dayvalue = System.DateTime.FromBinary(tempoforsomevalue);
+            dayvalue = System.DateTime.FromBinary(Convert.ToInt64(PlayerPrefs.GetString("checkpointEarGemday")));
             checktime = currentime.Subtract(dayvalue);
             if (checktime.TotalMinutes < 6)
             {
@@ -109,14 +107,14 @@ public class Store : MonoBehaviour {
             PlayerPrefs.SetString("checkpointEarGemday", System.DateTime.Now.ToBinary().ToString());
 
             ShowOptions options = new ShowOptions();
-            options.resultCallback = (ShowResult resulf) =>
+            options.resultCallback = (ShowResult result) =>
             {
                 // Finished and Skipped both grant one gem; a failed show grants nothing.
-                if (resulf == ShowResult.Finished)
+                if (result == ShowResult.Finished)
                 {
                     GameController.gamecl.gem += 1;
                 }
-                else if (resulf == ShowResult.Skipped)
+                else if (result == ShowResult.Skipped)
                 {
                     GameController.gamecl.gem += 1;
                 }
