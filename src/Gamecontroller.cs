@@ -175,10 +175,10 @@ public class GameController : MonoBehaviour
 	/// Tick counter for Update1s. Tony and Mark pay offline earnings only when it equals 1, so
 	/// resetting it on resume makes them pay again on the next tick.
 	/// </summary>
-	int i;
+	int tick;
 	void OnApplicationPause (bool ispause){
 		if(!ispause){
-			i=0;
+			tick=0;
 		}
 	}
 
@@ -216,8 +216,7 @@ public class GameController : MonoBehaviour
 	void CreatePet ()
 	{
 		if (PlayerPrefs.HasKey ("item2")) {
-			int a = 8 - PlayerPrefs.GetInt ("item2");
-			Invoke ("CreatePet", a);
+			Invoke ("CreatePet", 8 - PlayerPrefs.GetInt ("item2"));
 		} else {
 			Invoke ("CreatePet", 8);
 		}
@@ -249,14 +248,14 @@ public class GameController : MonoBehaviour
 			this.congrate.GetComponent<congrate> ().active ();
 			this.congcula_sound.Play ();
 			UIcontroller.isgetpicture = true;
-			GameObject prv = Instantiate (Eff [3]) as GameObject;
-			Destroy (prv, 3);
+			GameObject eff = Instantiate (Eff [3]) as GameObject;
+			Destroy (eff, 3);
 		}
 		// Level 0 uses prefab Petlist[0]; every other level uses Petlist[1], and its level is set
 		// through WalkRandom and Drag.
-		int a = 1;
+		int petindex = 1;
 		if (lv == 0) {
-			a = 0;
+			petindex = 0;
 		}
 		if (!Fusion_Sound.isPlaying && lv!=1) {
 			Fusion_Sound.Play ();
@@ -293,7 +292,7 @@ public class GameController : MonoBehaviour
 		}
 		GameObject pet;
 		if (lv <= 5) {
-			pet = Instantiate (Petlist [a], createPos, Quaternion.identity) as GameObject;
+			pet = Instantiate (Petlist [petindex], createPos, Quaternion.identity) as GameObject;
 			pet.transform.parent = cote1.transform;
 			pet.GetComponent<WalkRandom> ().lv = lv;
 			pet.GetComponent<WalkRandom> ().caculate ();
@@ -302,35 +301,35 @@ public class GameController : MonoBehaviour
 			}
 			listcote1.Add (pet);
 		} else if (lv <= 10) {
-			pet = Instantiate (Petlist [a], createPos, Quaternion.identity) as GameObject;
+			pet = Instantiate (Petlist [petindex], createPos, Quaternion.identity) as GameObject;
 			pet.transform.parent = cote2.transform;
 			pet.GetComponent<WalkRandom> ().lv = lv;
 			pet.GetComponent<WalkRandom> ().caculate ();
 			pet.GetComponent<Drag> ().lv = lv;
 			listcote2.Add (pet);
 		} else if (lv <= 15) {
-			pet = Instantiate (Petlist [a], createPos, Quaternion.identity) as GameObject;
+			pet = Instantiate (Petlist [petindex], createPos, Quaternion.identity) as GameObject;
 			pet.transform.parent = cote3.transform;
 			pet.GetComponent<WalkRandom> ().lv = lv;
 			pet.GetComponent<WalkRandom> ().caculate ();
 			pet.GetComponent<Drag> ().lv = lv;
 			listcote3.Add (pet);
 		} else if (lv <= 20) {
-			pet = Instantiate (Petlist [a], createPos, Quaternion.identity) as GameObject;
+			pet = Instantiate (Petlist [petindex], createPos, Quaternion.identity) as GameObject;
 			pet.transform.parent = cote4.transform;
 			pet.GetComponent<WalkRandom> ().lv = lv;
 			pet.GetComponent<WalkRandom> ().caculate ();
 			pet.GetComponent<Drag> ().lv = lv;
 			listcote4.Add (pet);
 		} else if (lv <= 25) {
-			pet = Instantiate (Petlist [a], createPos, Quaternion.identity) as GameObject;
+			pet = Instantiate (Petlist [petindex], createPos, Quaternion.identity) as GameObject;
 			pet.transform.parent = cote5.transform;
 			pet.GetComponent<WalkRandom> ().lv = lv;
 			pet.GetComponent<WalkRandom> ().caculate ();
 			pet.GetComponent<Drag> ().lv = lv;
 			listcote5.Add (pet);
 		} else {
-			pet = Instantiate (Petlist [a], createPos, Quaternion.identity) as GameObject;
+			pet = Instantiate (Petlist [petindex], createPos, Quaternion.identity) as GameObject;
 			pet.transform.parent = cote6.transform;
 			pet.GetComponent<WalkRandom> ().lv = lv;
 			pet.GetComponent<WalkRandom> ().caculate ();
@@ -365,11 +364,11 @@ public class GameController : MonoBehaviour
 		// Spawn effects are skipped in the first two seconds, when startup spawns pets.
 		if (time > 2) {
 			if (lv == 1) {
-				GameObject prv1 = Instantiate (Eff [0], createPos, Quaternion.identity) as GameObject;
-				Destroy (prv1, 1);
+				GameObject eff = Instantiate (Eff [0], createPos, Quaternion.identity) as GameObject;
+				Destroy (eff, 1);
 			} else {
-				GameObject prv = Instantiate (Eff [1], createPos, Quaternion.identity) as GameObject;
-				Destroy (prv, 1);
+				GameObject eff = Instantiate (Eff [1], createPos, Quaternion.identity) as GameObject;
+				Destroy (eff, 1);
 			}
 		}
 		StartCoroutine (createpet (lv));
@@ -384,7 +383,7 @@ public class GameController : MonoBehaviour
 	IEnumerator Update1s ()
 	{
 		while (true) {
-			i +=1;
+			tick +=1;
 			cps1 = 0;
 			cps2 = 0;
 			cps3 = 0;
@@ -436,7 +435,7 @@ public class GameController : MonoBehaviour
 				PlayerPrefs.SetInt ("item1house", PlayerPrefs.GetInt ("item1house") - 1);
 			}
 		
-			if (i == 1) {
+			if (tick == 1) {
 				Tony ();
 				Mark ();
 			}
@@ -527,19 +526,19 @@ public class GameController : MonoBehaviour
 		if (sec > PlayerPrefs.GetInt ("mark") * 2 * 3600) {
 			sec = PlayerPrefs.GetInt ("mark") * 2 * 3600;
 		}
-		int numbmin = sec / (30 * 60);
-		if (numbmin <= 0) {
+		int wolves = sec / (30 * 60);
+		if (wolves <= 0) {
 			return;
 		}
 		mark.SetActive (true);
-		long conin = (long)((numbmin - (numbmin / 5)) * valuecoin * 10);
-		int gembonus = ((numbmin / 5) * ((int)Mathf.Log10 (valuecoin + 1) + 1));
-		coin += conin;
+		long coinbonus = (long)((wolves - (wolves / 5)) * valuecoin * 10);
+		int gembonus = ((wolves / 5) * ((int)Mathf.Log10 (valuecoin + 1) + 1));
+		coin += coinbonus;
 		gem += gembonus;
-		if (numbmin == 1) {
-			this.mark.transform.GetChild (2).GetComponent<Text> ().text = "I'd beated <color=red>" + numbmin + "</color> wolf,\ngot <color=red>" + Parse.Tostring (conin) + "</color> coin & <color=red>" + gembonus + "</color> gem for you!";
+		if (wolves == 1) {
+			this.mark.transform.GetChild (2).GetComponent<Text> ().text = "I'd beated <color=red>" + wolves + "</color> wolf,\ngot <color=red>" + Parse.Tostring (coinbonus) + "</color> coin & <color=red>" + gembonus + "</color> gem for you!";
 		} else {
-			this.mark.transform.GetChild (2).GetComponent<Text> ().text = "I'd beated <color=red>" + numbmin + "</color> wolves,\ngot <color=red>" + Parse.Tostring (conin) + "</color> coin & <color=red>" + gembonus + "</color> gem for you!";
+			this.mark.transform.GetChild (2).GetComponent<Text> ().text = "I'd beated <color=red>" + wolves + "</color> wolves,\ngot <color=red>" + Parse.Tostring (coinbonus) + "</color> coin & <color=red>" + gembonus + "</color> gem for you!";
 		}
 
 	}
