@@ -81,17 +81,17 @@ public class SaveData : MonoBehaviour {
             PlayerPrefs.DeleteAll();
             PlayerPrefs.SetInt("sheepv1", 1);
         }
-        int b = 6;
+        int slot = 6;
         // Assigns each name in country to a slot key from "country6" upward, keeping earlier
         // assignments and removing their names from the pool so no name is given twice; it ends
         // when the pool is empty and no further slot key exists.
-        while (PlayerPrefs.HasKey("country" + b) || country.Count > 0)
+        while (PlayerPrefs.HasKey("country" + slot) || country.Count > 0)
         {
-            if (PlayerPrefs.HasKey("country" + b))
+            if (PlayerPrefs.HasKey("country" + slot))
             {
                 for (int a = 0; a < country.Count; a++)
                 {
-                    if (PlayerPrefs.GetString("country" + b) == country[a])
+                    if (PlayerPrefs.GetString("country" + slot) == country[a])
                     {
                         country.Remove(country[a]);
                         break;
@@ -103,12 +103,12 @@ public class SaveData : MonoBehaviour {
                 // Only reached for a slot with no stored name, so a new name is drawn at random
                 // from those left.
                 int ran = UnityEngine.Random.Range(0, country.Count);
-                PlayerPrefs.SetString("country" + b, country[ran]);
+                PlayerPrefs.SetString("country" + slot, country[ran]);
                 country.RemoveAt(ran);
             }
-            b++;
+            slot++;
         }
-        b = 6;
+        slot = 6;
         if (!PlayerPrefs.HasKey("gem"))
         {
             PlayerPrefs.SetInt("gem", 10);
@@ -237,8 +237,7 @@ public class SaveData : MonoBehaviour {
 
         // Seconds since local midnight plus day of year; for 14:30:00 on 2 February this stores
         // 52200 and 33, with no year kept.
-        TimeSpan time = DateTime.Now - DateTime.Now.Date;
-        int timeout = (int)time.TotalSeconds;
+        int timeout = (int)(DateTime.Now - DateTime.Now.Date).TotalSeconds;
         int day = DateTime.Now.DayOfYear;
 
 
@@ -308,7 +307,7 @@ public class SaveData : MonoBehaviour {
             }
         }
 
-        int id = AndroidNotificationManager.instance.ScheduleLocalNotification("Sheep Evolution", contentstring, timesecond);
+        AndroidNotificationManager.instance.ScheduleLocalNotification("Sheep Evolution", contentstring, timesecond);
 
 
     }
