@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 public class facebookcontroller : MonoBehaviour {
 
-    static bool IsAuntificated = false;
+    static bool IsAuthenticated = false;
 
     public DefaultPreviewButton connectButton;
     public Text status;
@@ -36,7 +36,7 @@ public class facebookcontroller : MonoBehaviour {
 
     public void Connect() {
         // Login is requested only while not yet authenticated. The result arrives through OnAuth.
-        if(!IsAuntificated)  {
+        if(!IsAuthenticated)  {
             SA_Singleton<SPFacebook>.instance.Login("email,publish_actions,user_friends");
             SA_StatusBar.text = "Log in...";
         }
@@ -44,7 +44,7 @@ public class facebookcontroller : MonoBehaviour {
 
     public void LogOut() {
         IsUserInfoLoaded = false;
-        IsAuntificated = false;
+        IsAuthenticated = false;
         fb_objArray[1].SetActive(true);
         SA_Singleton<SPFacebook>.instance.Logout();
         fb_objArray[0].SetActive(false);
@@ -70,11 +70,11 @@ public class facebookcontroller : MonoBehaviour {
     }
 
     private void OnAppRequestCompleteAction(FBAppRequestResult result) {
-        int pagecorrent = 0;
+        int pagecurrent = 0;
         if (PlayerPrefs.HasKey("listrange"))
         {
             Debug.Log("Getrange!");
-            pagecorrent = PlayerPrefs.GetInt("listrange");
+            pagecurrent = PlayerPrefs.GetInt("listrange");
         }
         if (result.IsSucceeded) {
             Debug.Log("App request succeeded");
@@ -86,13 +86,13 @@ public class facebookcontroller : MonoBehaviour {
                 gamecentercontroller.calleff = true;
                 for (int i = 0; i < result.Recipients.Count; i++) {
                     
-                    int range = pagecorrent + result.Recipients.Count;
+                    int range = pagecurrent + result.Recipients.Count;
                     Debug.Log("set temp: " + range);
                     PlayerPrefs.SetInt("listrange", range);
-                    for (int j = pagecorrent; j < range; j++) {
+                    for (int j = pagecurrent; j < range; j++) {
                         string keyfb = "a" + j.ToString();
                         Debug.Log(keyfb);
-                        PlayerPrefs.SetString(keyfb, result.Recipients[j - pagecorrent]);
+                        PlayerPrefs.SetString(keyfb, result.Recipients[j - pagecurrent]);
                     }
                 }
             }
@@ -153,7 +153,7 @@ public class facebookcontroller : MonoBehaviour {
             fb_objArray[0].SetActive(true);
             fb_objArray[1].SetActive(false);
             LoadUserData();
-            IsAuntificated = true;
+            IsAuthenticated = true;
         } else {
             status.text = "user Login -> false";
         }
@@ -171,7 +171,7 @@ public class facebookcontroller : MonoBehaviour {
             }
             fb_objArray[0].SetActive(true);
             fb_objArray[1].SetActive(false);
-            IsAuntificated = true;
+            IsAuthenticated = true;
             LoadUserData();            
             status.text = "user Login -> true";            
         } else {
@@ -195,7 +195,7 @@ public class facebookcontroller : MonoBehaviour {
     /// the avatar gets a new sprite only when the image changes.
     /// </summary>
     void FixedUpdate() {
-        if(!IsAuntificated) {
+        if(!IsAuthenticated) {
             return;
         }
         if(IsUserInfoLoaded && SA_Singleton<SPFacebook>.instance.userInfo.GetProfileImage(FacebookProfileImageSize.square) != null) {
