@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class Egg : MonoBehaviour
 {
-	public static bool refest;
+	public static bool refresh;
 
 	public long money;
 	bool flyup;
@@ -20,10 +20,10 @@ public class Egg : MonoBehaviour
 	void OnDestroy(){
 		if (this.gameObject.name == "Diamond(Clone)") {
 			GameController.gamecl.gem +=(int)money;
-			refest = true;
+			refresh = true;
 		} else {
 			GameController.gamecl.coin +=money;
-			refest = true;
+			refresh = true;
 		}
 		
 	}

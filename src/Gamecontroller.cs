@@ -191,8 +191,8 @@ public class GameController : MonoBehaviour
 		if (resetUI) {
 			resetUI = false;
 		}
-		if (Egg.refest) {
-			Egg.refest = false;
+		if (Egg.refresh) {
+			Egg.refresh = false;
 		}
 
 		// A merge reported by Drag spawns a pet one level above the merged ones at the merge

@@ -24,11 +24,11 @@ public class achievermentcontroller : MonoBehaviour {
 		/// <summary>
 		/// Setting this makes a row rerun recheck; the first row whose Update sees it clears it.
 		/// </summary>
-		public static bool callrefesh;
+		public static bool callrefresh;
 
 		void Update () {
-				if (callrefesh) {
-						callrefesh = false;
+				if (callrefresh) {
+						callrefresh = false;
 						recheck ();
 				}
 		}

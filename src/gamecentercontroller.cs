@@ -115,18 +115,18 @@ public class gamecentercontroller : MonoBehaviour {
 		
 	}
 	
-	private void OnAchievmnetsLoadedInfoListner() {
+	private void OnAchievementsLoadedInfoListener() {
 	}
 	// Use this for initialization
 	void Start () {
 		StartCoroutine (CheckAchie ());
 
 		SA_Singleton<GooglePlayManager>.instance.addEventListener("achievement_updated", OnAchievementUpdated);
-		SA_Singleton<GooglePlayManager>.instance.addEventListener("achievements_loaded", OnAchievmnetsLoadedInfoListner);
+		SA_Singleton<GooglePlayManager>.instance.addEventListener("achievements_loaded", OnAchievementsLoadedInfoListener);
 	}
 	void OnDestroy () {
 		SA_Singleton<GooglePlayManager>.instance.removeEventListener("achievement_updated", OnAchievementUpdated);
-		SA_Singleton<GooglePlayManager>.instance.removeEventListener("achievements_loaded", OnAchievmnetsLoadedInfoListner);
+		SA_Singleton<GooglePlayManager>.instance.removeEventListener("achievements_loaded", OnAchievementsLoadedInfoListener);
 	}
 	IEnumerator CheckAchie () {
 		// Runs all session; a pass reports only while the device has a network connection.
@@ -158,21 +158,21 @@ public class gamecentercontroller : MonoBehaviour {
 				} else if (callunlockBar2 && !PlayerPrefs.HasKey ("callunlockBar2")) {
 					callunlockBar2 = false;
 					PlayerPrefs.SetInt ("callunlockBar2", 0);
-					achievermentcontroller.callrefesh = true;
+					achievermentcontroller.callrefresh = true;
 					SA_Singleton<GooglePlayManager>.instance.reportAchievementById ("ACHIEVEMENT_ID_BAR2");
 				} else if (callunlockBar3 && !PlayerPrefs.HasKey ("callunlockBar3")) {
 					callunlockBar3 = false;
-					achievermentcontroller.callrefesh = true;
+					achievermentcontroller.callrefresh = true;
 					PlayerPrefs.SetInt ("callunlockBar3", 0);
 					SA_Singleton<GooglePlayManager>.instance.reportAchievementById ("ACHIEVEMENT_ID_BAR3");
 				} else if (callunlockBar4 && !PlayerPrefs.HasKey ("callunlockBar4")) {
 					callunlockBar4 = false;
-					achievermentcontroller.callrefesh = true;
+					achievermentcontroller.callrefresh = true;
 					PlayerPrefs.SetInt ("callunlockBar4", 0);
 					SA_Singleton<GooglePlayManager>.instance.reportAchievementById ("ACHIEVEMENT_ID_BAR4");
 				} else if (callunlockBar5 && !PlayerPrefs.HasKey ("callunlockBar5")) {
 					callunlockBar5 = false;
-					achievermentcontroller.callrefesh = true;
+					achievermentcontroller.callrefresh = true;
 					PlayerPrefs.SetInt ("callunlockBar5", 0);
 					SA_Singleton<GooglePlayManager>.instance.reportAchievementById ("ACHIEVEMENT_ID_BAR5");
 				} else if (callunlock1k && !PlayerPrefs.HasKey ("callunlock1k")) {
