@@ -14,8 +14,8 @@ public class UIcontroller : MonoBehaviour
     public GameObject tutorial, home, store, quitgame, congrate, setting, rating, paneltony, panelmark, nextcotehand, tutorialdesktop;
     public GameObject leftButton, rightButton, uicote1, uicote2, uicote3, uicote4, uicote5, uicote6, maxsheep;
     static public bool buysheeptutor = false;
-    private int currentsheet;
-    public static bool pressbuysheep_btn = false, gotoshoptutor = false, endtutorshop = false, pressgome_btn = false, isclose_congrabtn = false;
+    private int currentsheep;
+    public static bool pressbuysheep_btn = false, gotoshoptutor = false, endtutorshop = false, pressgostore_btn = false, isclose_congrabtn = false;
 
     private DateTime dayvalue;
     private DateTime currentime;
@@ -38,9 +38,9 @@ public class UIcontroller : MonoBehaviour
             tutorialcontroller.canbuy = false;
         }
         GameController.gamecl.callclick_sound();
-        // currentsheet is refreshed every frame by updateCote, so this capacity check applies to
+        // currentsheep is refreshed every frame by updateCote, so this capacity check applies to
         // the pen currently on screen.
-        if (currentsheet >= GameController.gamecl.numbarn[GameController.gamecl.barncote])
+        if (currentsheep >= GameController.gamecl.numbarn[GameController.gamecl.barncote])
         {
             Maxsheep(GameController.gamecl.numbarn[GameController.gamecl.barncote]);
             return;
@@ -73,7 +73,7 @@ public class UIcontroller : MonoBehaviour
                 buysheeptutor = true;
         }       
         GameController.gamecl.callclick_sound();
-        if (currentsheet >= GameController.gamecl.numbarn[GameController.gamecl.barncote])
+        if (currentsheep >= GameController.gamecl.numbarn[GameController.gamecl.barncote])
         {
             Maxsheep(GameController.gamecl.numbarn[GameController.gamecl.barncote]);
             return;
@@ -91,7 +91,7 @@ public class UIcontroller : MonoBehaviour
     public void Maxsheep(int max)
     {
         maxsheep.SetActive(true);
-        maxsheep.transform.GetChild(2).gameObject.GetComponent<Text>().text = currentsheet.ToString() + "/" + max.ToString();
+        maxsheep.transform.GetChild(2).gameObject.GetComponent<Text>().text = currentsheep.ToString() + "/" + max.ToString();
     }
 
     void calltutorial()
@@ -174,27 +174,27 @@ public class UIcontroller : MonoBehaviour
         //  update number of sheep and ground
         if (uicote1.activeSelf)
         {
-            currentsheet = GameController.gamecl.listcote1.Count;
+            currentsheep = GameController.gamecl.listcote1.Count;
         }
         if (uicote2.activeSelf)
         {
-            currentsheet = GameController.gamecl.listcote2.Count;
+            currentsheep = GameController.gamecl.listcote2.Count;
         }
         if (uicote3.activeSelf)
         {
-            currentsheet = GameController.gamecl.listcote3.Count;
+            currentsheep = GameController.gamecl.listcote3.Count;
         }
         if (uicote4.activeSelf)
         {
-            currentsheet = GameController.gamecl.listcote4.Count;
+            currentsheep = GameController.gamecl.listcote4.Count;
         }
         if (uicote5.activeSelf)
         {
-            currentsheet = GameController.gamecl.listcote5.Count;
+            currentsheep = GameController.gamecl.listcote5.Count;
         }
         if (uicote6.activeSelf)
         {
-            currentsheet = GameController.gamecl.listcote6.Count;
+            currentsheep = GameController.gamecl.listcote6.Count;
         }
         // set active button "voi phai" khi level hien tai bang voi level max
         if (GameController.gamecl.cote1.activeSelf && GameController.gamecl.maxlevel <=5)
@@ -248,7 +248,7 @@ public class UIcontroller : MonoBehaviour
         store.SetActive(true);
         if (GameController.isTutorialmode)
         {
-            pressgome_btn = true;
+            pressgostore_btn = true;
         }
     }
     public void Gohome()

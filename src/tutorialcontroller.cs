@@ -26,8 +26,8 @@ public class tutorialcontroller : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-		if (UIcontroller.pressgome_btn) {
-			UIcontroller.pressgome_btn = false;
+		if (UIcontroller.pressgostore_btn) {
+			UIcontroller.pressgostore_btn = false;
 			handAni.SetTrigger ("gotoupdatebtn");
 		}
 		// gotoclosebtn latches so the close-button trigger fires only once.
